@@ -1,0 +1,8 @@
+namespace Georeferencing.View
+{
+    public enum Perspectiva : byte
+    {
+        Sem = 0,
+        Com = 1,
+    }
+}

@@ -1,0 +1,15 @@
+using Georeferencing.Core.ViewModel;
+using PropertyChanged;
+using Solribex;
+using Solribex.Presentation.View.UseCase;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace Georeferencing.View
+{
+	[XamlCompilation(XamlCompilationOptions.Compile)]
+	[AddINotifyPropertyChangedInterface]
+	public partial class Root : ContentPage, PresenterBase<RootViewModel, Void, Void>
+	{	
+	}
+}
