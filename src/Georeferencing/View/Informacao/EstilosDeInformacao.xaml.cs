@@ -2,7 +2,6 @@ using System.CodeDom.Compiler;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Xamarin.Forms.Internals;
-using Xamarin.Forms.Xaml.Diagnostics;
 using Rg.Plugins.Popup.Pages;
 namespace Georeferencing.View.Informacao
 {
