@@ -1,0 +1,9 @@
+namespace Georeferencing.Core.Estados
+{
+    public enum EnumTelaRoot
+    {
+        OPERACAO,
+        CONFIGURACAO,
+        NAVEGACAO,
+    }
+}

@@ -1,0 +1,8 @@
+namespace Georeferencing.Core.Estados
+{
+    public enum EnumTipoControlador
+    {
+        MarcadorDeCovas,
+        SensorDeMudas,
+    }
+}

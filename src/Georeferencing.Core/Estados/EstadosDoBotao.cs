@@ -1,0 +1,11 @@
+namespace Georeferencing.Core.Estados
+{
+    public enum EstadosDoBotao
+    {
+        EstadoNormal,
+        EstadoAtencao,
+        EstadoDesabilitado,
+        EstadoErro,
+        EstadoPressiondado,
+    }
+}
