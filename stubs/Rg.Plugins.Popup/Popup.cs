@@ -27,7 +27,7 @@ namespace Rg.Plugins.Popup.Pages
 
 namespace Rg.Plugins.Popup.Enums
 {
-    public enum MoveAnimationOptions { Center, Left, Right, Top, Bottom }
+    public enum MoveAnimationOptions { Center }
 }
 
 namespace Rg.Plugins.Popup.Animations
@@ -51,8 +51,8 @@ namespace Rg.Plugins.Popup.Services
     public interface IPopupNavigation
     {
         IReadOnlyList<PopupPage> PopupStack { get; }
-        Task PushAsync(PopupPage page, bool animate = true);
-        Task RemovePageAsync(PopupPage page, bool animate = true);
+        Task PushAsync(PopupPage page);
+        Task RemovePageAsync(PopupPage page);
     }
 
     public static class PopupNavigation
@@ -68,7 +68,7 @@ namespace Rg.Plugins.Popup.Services
 
             public IReadOnlyList<PopupPage> PopupStack => Stack;
 
-            public async Task PushAsync(PopupPage page, bool animate = true)
+            public async Task PushAsync(PopupPage page)
             {
                 Stack.Add(page);
                 page.Parent = Application.Current;
@@ -77,7 +77,7 @@ namespace Rg.Plugins.Popup.Services
                 page.Layout(Application.Current.MainPage.Bounds);
             }
 
-            public Task RemovePageAsync(PopupPage page, bool animate = true)
+            public Task RemovePageAsync(PopupPage page)
             {
                 Stack.Remove(page);
                 page.SendDisappearing();

@@ -102,7 +102,7 @@ namespace Solribex.Presentation.View.Layout.XamarinForms.Controls.Figma.Cabecalh
 
 namespace Solribex.Presentation.View.Layout.XamarinForms.Pages.CaixaTexto
 {
-    public enum EnumTipoTeclado { Texto, Numerico }
+    public enum EnumTipoTeclado { Numerico }
 
     /// <summary>A bordered text box: an entry whose text is Texto.</summary>
     public class CaixaTextoBorda : ContentView

@@ -10,7 +10,7 @@ using System.Runtime.CompilerServices;
 
 namespace Xamarin.Forms
 {
-    public enum BindingMode { Default, TwoWay, OneWay, OneWayToSource, OneTime }
+    public enum BindingMode { Default, TwoWay, OneWay }
 
     public interface IValueConverter
     {
@@ -178,8 +178,6 @@ namespace Xamarin.Forms
                 Subscribe(current, parts[i]);
                 resolved = TryGetMember(current, parts[i], out current) && (current != null || i == parts.Length - 1);
             }
-            if (Mode == BindingMode.OneWayToSource)
-                return;
             object value = property.DefaultValue;
             if (resolved)
             {
@@ -194,7 +192,7 @@ namespace Xamarin.Forms
 
         public void UpdateSource(object value)
         {
-            if (Mode != BindingMode.TwoWay && Mode != BindingMode.OneWayToSource)
+            if (Mode != BindingMode.TwoWay)
                 return;
             var parts = Parts;
             object current = binding.Source ?? target.BindingContext;

@@ -2,6 +2,8 @@
 // inheritance), visual elements with their bounds, gestures and commands.
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
 using System.Windows.Input;
 using Xamarin.Forms.Internals;
 
@@ -97,7 +99,6 @@ namespace Xamarin.Forms
 
         public bool IsFocused { get; private set; }
         public event EventHandler<FocusEventArgs> Focused;
-        public event EventHandler<FocusEventArgs> Unfocused;
 
         public bool Focus()
         {
@@ -111,11 +112,7 @@ namespace Xamarin.Forms
 
         public void Unfocus()
         {
-            if (IsFocused)
-            {
-                IsFocused = false;
-                Unfocused?.Invoke(this, new FocusEventArgs(this, false));
-            }
+            IsFocused = false;
         }
 
         public void Layout(Rectangle bounds)
@@ -139,7 +136,25 @@ namespace Xamarin.Forms
         public LayoutOptions HorizontalOptions { get => (LayoutOptions)GetValue(HorizontalOptionsProperty); set => SetValue(HorizontalOptionsProperty, value); }
         public LayoutOptions VerticalOptions { get => (LayoutOptions)GetValue(VerticalOptionsProperty); set => SetValue(VerticalOptionsProperty, value); }
 
-        public IList<IGestureRecognizer> GestureRecognizers { get; } = new List<IGestureRecognizer>();
+        public View()
+        {
+            var gestureRecognizers = new ObservableCollection<IGestureRecognizer>();
+            gestureRecognizers.CollectionChanged += (s, e) =>
+            {
+                foreach (var recognizer in e.NewItems.OfType<BindableObject>())
+                    SetInheritedBindingContext(recognizer, BindingContext);
+            };
+            GestureRecognizers = gestureRecognizers;
+        }
+
+        public IList<IGestureRecognizer> GestureRecognizers { get; }
+
+        protected override void OnBindingContextChanged()
+        {
+            base.OnBindingContextChanged();
+            foreach (var recognizer in GestureRecognizers.OfType<BindableObject>())
+                SetInheritedBindingContext(recognizer, BindingContext);
+        }
     }
 
     public interface IGestureRecognizer { }

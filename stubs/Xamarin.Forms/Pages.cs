@@ -30,20 +30,9 @@ namespace Xamarin.Forms
 
         public INavigation Navigation => Application.Current.Navigation;
 
-        public event EventHandler Appearing;
-        public event EventHandler Disappearing;
+        public void SendAppearing() => OnAppearing();
 
-        public void SendAppearing()
-        {
-            OnAppearing();
-            Appearing?.Invoke(this, EventArgs.Empty);
-        }
-
-        public void SendDisappearing()
-        {
-            OnDisappearing();
-            Disappearing?.Invoke(this, EventArgs.Empty);
-        }
+        public void SendDisappearing() => OnDisappearing();
 
         public bool SendBackButtonPressed() => OnBackButtonPressed();
 

@@ -13,8 +13,6 @@ namespace Xamarin.Forms
 
         public IList<Style> Styles { get; } = new List<Style>();
 
-        public int Count => values.Count;
-
         public object this[string key]
         {
             get => TryGetValue(key, out var value) ? value : throw new KeyNotFoundException($"The resource '{key}' is not present in the dictionary.");

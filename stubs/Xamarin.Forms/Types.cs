@@ -8,10 +8,10 @@ using System.Reflection;
 
 namespace Xamarin.Forms
 {
-    public enum FontAttributes { None, Bold, Italic }
-    public enum TextAlignment { Start, Center, End }
+    public enum FontAttributes { None, Bold }
+    public enum TextAlignment { Start }
     public enum GridUnitType { Absolute, Star, Auto }
-    public enum LayoutAlignment { Start, Center, End, Fill }
+    public enum LayoutAlignment { Start, Center, Fill }
 
     public struct Color
     {
@@ -28,7 +28,6 @@ namespace Xamarin.Forms
         public static readonly Color Black = new Color(0, 0, 0);
         public static readonly Color White = new Color(1, 1, 1);
         public static readonly Color Red = new Color(1, 0, 0);
-        public static readonly Color Gray = FromHex("#808080");
         public static readonly Color Silver = FromHex("#C0C0C0");
         public static readonly Color Transparent = new Color(1, 1, 1, 0);
 
@@ -94,13 +93,10 @@ namespace Xamarin.Forms
         public LayoutAlignment Alignment { get; }
         public bool Expands { get; }
 
-        public static readonly LayoutOptions Start = new LayoutOptions(LayoutAlignment.Start, false);
         public static readonly LayoutOptions Center = new LayoutOptions(LayoutAlignment.Center, false);
-        public static readonly LayoutOptions End = new LayoutOptions(LayoutAlignment.End, false);
         public static readonly LayoutOptions Fill = new LayoutOptions(LayoutAlignment.Fill, false);
         public static readonly LayoutOptions StartAndExpand = new LayoutOptions(LayoutAlignment.Start, true);
         public static readonly LayoutOptions CenterAndExpand = new LayoutOptions(LayoutAlignment.Center, true);
-        public static readonly LayoutOptions EndAndExpand = new LayoutOptions(LayoutAlignment.End, true);
         public static readonly LayoutOptions FillAndExpand = new LayoutOptions(LayoutAlignment.Fill, true);
     }
 

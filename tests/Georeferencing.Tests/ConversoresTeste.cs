@@ -2,6 +2,7 @@ using System;
 using System.Globalization;
 using Georeferencing.Conversor;
 using Georeferencing.Core.Estados;
+using Solribex.Maquina.Controlador.TiposControlador.Mensagens.ModuloPlantio.MarcadoresDeCovas.Dados;
 using Xamarin.Forms;
 using Xunit;
 
@@ -135,6 +136,24 @@ namespace Georeferencing.Tests
             Assert.Equal(conversor.PathImageErro, Imagem(Converter(conversor, EstadosDoBotao.EstadoErro, typeof(ImageSource))));
             Assert.Equal(conversor.PathImagePressionado, Imagem(Converter(conversor, EstadosDoBotao.EstadoPressiondado, typeof(ImageSource))));
             Assert.Null(Converter(conversor, "EstadoNormal", typeof(ImageSource)));
+        }
+    }
+
+    public class ConversorComAsCoresDoAplicativoTeste : TesteDoAplicativo
+    {
+        [Fact]
+        public void EstadoMarcadorDeCovaToColor_ProvisorioEVerdeEOResto_Vermelho()
+        {
+            var conversor = new EstadoMarcadorDeCovaToColorConverter();
+            var verde = Plataforma.Aplicativo.Resources["Verde"];
+            var vermelho = Plataforma.Aplicativo.Resources["Vermelho"];
+            object Cor(object estado) => conversor.Convert(estado, typeof(Color), null, CultureInfo.InvariantCulture);
+
+            Assert.Equal(verde, Cor(EstadoDoMarcadorDeCovas.Provisorio));
+            Assert.Equal(vermelho, Cor(EstadoDoMarcadorDeCovas.Definitivo));
+            Assert.Equal(vermelho, Cor(EstadoDoMarcadorDeCovas.ProvisorioManual));
+            Assert.Equal(vermelho, Cor(EstadoDoMarcadorDeCovas.DefinitivoManual));
+            Assert.Equal(vermelho, Cor(true));
         }
     }
 }

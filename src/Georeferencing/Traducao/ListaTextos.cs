@@ -5,8 +5,16 @@ namespace Georeferencing.Traducao
     {
         #region Geral
         public const string BotaoConfirmar = "Confirmar";
+        public const string BotaoNao = "Não";
+        public const string BotaoSim = "Sim";
         public const string LabelMensagem0006 = "Atenção";
         public const string MensagemAvisoOperacaoEmAndamento = "Existe uma operação em andamento, deseja sair? O controlador de plantio continuará ligado.";
+        #endregion
+
+        #region Abas
+        public const string RootAbaConfiguracao = "Configuração";
+        public const string RootAbaNavegacao = "Navegação";
+        public const string RootAbaOperacao = "Operação";
         #endregion
 
         #region Operação
@@ -57,6 +65,9 @@ namespace Georeferencing.Traducao
         public const string PopUpSensorDeMudasAvancadoTitulo = "Sensor de mudas avançado";
         public const string PopUpSensorDeMudasConfiguracaoAvancada = "Configuração avançada";
         public const string PopUpSensorDeMudasTitulo = "Sensor de mudas";
+        public const string PopUpSistemaConfiguracaoDoAplicativo = "Configuração do aplicativo";
+        public const string PopUpSistemaInformacaoSistema = "Informações do sistema";
+        public const string PopUpSistemaTitulo = "Sistema";
         #endregion
 
         #region Navegação
@@ -71,6 +82,8 @@ namespace Georeferencing.Traducao
         #region Tela de multi exibições
         public const string TelaMultiExibicoesCancelar = "Cancelar";
         public const string TelaMultiExibicoesConfirmar = "Confirmar";
+        public const string TelaMultiExibicoesDoseTeorica = "Dose teórica (m)";
+        public const string TelaMultiExibicoesEndereco = "Endereço da eletrônica";
         #endregion
     }
 }

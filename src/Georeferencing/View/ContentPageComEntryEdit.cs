@@ -1,9 +1,9 @@
 using System.Collections.Generic;
-using Verion;
-using Verion.Presentation.View;
-using Verion.Presentation.View.UseCase;
-using Verion.Presentation.View.Layout.XamarinForms.Controls;
-using Verion.Validation;
+using Solribex;
+using Solribex.Presentation.View;
+using Solribex.Presentation.View.UseCase;
+using Solribex.Presentation.View.Layout.XamarinForms.Controls;
+using Solribex.Validation;
 using Xamarin.Forms;
 using NavegacaoEntry = Georeferencing.View.EditarDado;
 

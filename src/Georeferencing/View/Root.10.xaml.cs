@@ -1,6 +1,6 @@
 using Georeferencing.Core.ViewModel;
-using Verion.Presentation.View.UseCase;
-using Verion;
+using Solribex.Presentation.View.UseCase;
+using Solribex;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -8,7 +8,6 @@ namespace Georeferencing.View
 {
     [XamlFilePath("View\\Root.xaml")]
 	[XamlCompilation(XamlCompilationOptions.Compile)]
-	[PropertyChanged.AddINotifyPropertyChangedInterface]
     public partial class Root : PresenterBase<RootViewModel, Void, Void>
     {
 	}

@@ -3,8 +3,6 @@ using System.CodeDom.Compiler;
 using Georeferencing.Core.ViewModel;
 using PropertyChanged;
 using Solribex.AplicationServices;
-using Solribex.Dominio;
-using Solribex.Maquina.Controlador.TiposControlador.Mensagens;
 using Solribex.Presentation.View;
 using Solribex.Presentation.View.UseCase;
 using VM = Solribex.Void;
@@ -14,18 +12,8 @@ using Xamarin.Forms.Xaml;
 namespace Georeferencing.View
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    [AddINotifyPropertyChangedInterface]
     public partial class Root : ContentPage, PresenterBase<RootViewModel, VM, VM>
     {
-
-        #region Inicialização
-
-        public Root()
-        {
-            this.InitializeComponent ();
-        }
-
-        #endregion
 
         #region Propriedades
 

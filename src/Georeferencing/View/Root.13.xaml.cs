@@ -1,8 +1,7 @@
 using Xamarin.Forms.Xaml;
 namespace Georeferencing.View { 
 	[XamlCompilation (XamlCompilationOptions.Compile)]
-	[global::PropertyChanged.AddINotifyPropertyChangedInterface]
 	[Xamarin.Forms.Xaml.XamlFilePath ("View\\Root.xaml")]
-	public partial class Root : Xamarin.Forms.ContentPage, Verion.Presentation.View.UseCase.PresenterBase<Georeferencing.Core.ViewModel.RootViewModel,Verion.Void,Verion.Void>, Verion.Presentation.View.UseCase.Presenter<Verion.Void,Verion.Void>, Verion.Presentation.View.UseCase.LifecycleStep<Verion.Void,Verion.Void>, System.IDisposable, Verion.Presentation.View.PresenterHandle {
+	public partial class Root : Xamarin.Forms.ContentPage, Solribex.Presentation.View.UseCase.PresenterBase<Georeferencing.Core.ViewModel.RootViewModel,Solribex.Void,Solribex.Void>, Solribex.Presentation.View.UseCase.Presenter<Solribex.Void,Solribex.Void>, Solribex.Presentation.View.UseCase.LifecycleStep<Solribex.Void,Solribex.Void>, System.IDisposable, Solribex.Presentation.View.PresenterHandle {
 	}
 }

@@ -4,7 +4,6 @@ using PropertyChanged;
 using System;
 using System.Collections.Generic;
 using Solribex.Presentation.View.Layout.XamarinForms.Controls;
-using Solribex.Presentation.View.Layout.XamarinForms.Controls.Figma.Background;
 using Solribex.Presentation.View.Layout.XamarinForms.Controls.Figma.BotoesNodo;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
@@ -13,11 +12,17 @@ using Xamarin.Forms.Xaml;
 namespace Georeferencing.View
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    [AddINotifyPropertyChangedInterface]
     public partial class Root : ContentPage, Solribex.Presentation.View.UseCase.PresenterBase<RootViewModel, Solribex.Void, Solribex.Void>
     {
         private sealed partial class f
         {
+            private readonly Root root;
+
+            public f(Root root)
+            {
+                this.root = root;
+            }
+
             internal object LoadDataTemplate()
             {
                 var frameBase = new Frame { StyleClass = new List<string> { "FrameBase" } };
@@ -56,6 +61,9 @@ namespace Georeferencing.View
                 var labelTestar = new ProportionalLabel { StyleClass = new List<string> { "CenterLabel", "WhiteLabel28" } };
                 labelTestar.SetValue(Label.TextProperty, ListaTextos.ConfiguracaoLabelTestarMarcadorDeCovas);
                 frTestarMarcadorDeCovas.SetValue(ContentView.ContentProperty, labelTestar);
+                var toqueTestar = new TapGestureRecognizer();
+                toqueTestar.SetBinding(TapGestureRecognizer.CommandProperty, new Binding("ModeloApresentacao.BtnTestarMarcadorDeCovas", source: root));
+                frTestarMarcadorDeCovas.GestureRecognizers.Add(toqueTestar);
                 gradeTestar.Children.Add(frTestarMarcadorDeCovas);
                 grade.Children.Add(gradeTestar);
 

@@ -19,14 +19,8 @@ using ContentPresenter = Solribex.Presentation.View.Layout.XamarinForms.Controls
 namespace Georeferencing.View
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    [AddINotifyPropertyChangedInterface]
     public partial class Root : ContentPage, PresenterBase<RootViewModel, global::Solribex.Void, global::Solribex.Void>
     {
-        public Root()
-        {
-            InitializeComponent();
-        }
-        
         public void SetPresenter(Presenter<global::Solribex.Void, global::Solribex.Void> presenter)
         {
             Presenter = presenter;

@@ -12,7 +12,7 @@ namespace Georeferencing.View
 {
     public partial class Root : ContentPage, PresenterBase<RootViewModel, Solribex.Void, Solribex.Void>
     {
-        internal object LoadDataTemplate()
+        internal object LoadNavegacaoTemplate()
         {
             Grid gridCentral = new Grid
             {

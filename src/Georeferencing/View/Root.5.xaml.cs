@@ -9,7 +9,7 @@ namespace Georeferencing.View
 {
     public partial class Root: ContentPage, PresenterBase<RootViewModel, Solribex.Void, Solribex.Void>
     {
-        private DataTemplate LoadDataTemplate()
+        private DataTemplate LoadMarcacaoDeMudasTemplate()
         {
             return new DataTemplate(() => {
                 var grid = new Grid() {};

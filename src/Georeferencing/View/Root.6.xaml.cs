@@ -15,18 +15,8 @@ using Solribex.Presentation.View.Layout.XamarinForms.Controls;
 namespace Georeferencing.View
 {
 	[XamlCompilation(XamlCompilationOptions.Compile)]
-	[AddINotifyPropertyChangedInterface]
 	public partial class Root  : ContentPage, PresenterBase<Georeferencing.Core.ViewModel.RootViewModel, Solribex.Void, Solribex.Void>
     {
-
-        #region Construtor
-
-        public Root()
-        {
-            InitializeComponent();
-            BindingContext = this;
-        }
-        #endregion
 
         #region Implementation Presenter
         private void OnAppearingPresenter()
@@ -47,7 +37,7 @@ namespace Georeferencing.View
                 return true;
             }
 
-            if (ViewModel.IsBackButtonAllowed)
+            if (ModeloApresentacao.IsBackButtonAllowed)
                 return false;
             else
             {

@@ -10,6 +10,7 @@ using Solribex.Presentation.View.UseCase;
 using Solribex.Validation;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
+using Void = Solribex.Void;
 
 namespace Georeferencing.View
 {
@@ -43,6 +44,7 @@ namespace Georeferencing.View
             this.BindingContext = this.ModeloApresentacao = Requires.NotNull(viewModel, nameof(viewModel));
 
             InitializeComponent();
+            RegistrarTemplates();
         }
 
         #region Implementação de PresenterBase e PresenterHandle
@@ -58,8 +60,6 @@ namespace Georeferencing.View
             ModeloApresentacao.RunAsync(input, context, cancellationToken);
 
         #endregion
-
-        protected override bool OnBackButtonPressed() => true;
 
         private void FrmConfiguracaoSistema_OnTapped(object sender, EventArgs e) =>
             sistemaPopUp.AtualizarPosicao((VisualElement)sender);

@@ -1,17 +1,13 @@
 using Georeferencing.Core.ViewModel;
-using Georeferencing.View.ExtensionMethods;
 using PropertyChanged;
-using Verion;
-using Verion.Presentation.View.Abstraction;
-using Verion.Presentation.View.UseCase;
-using Verion.Presentation.View.UseCase.Request;
+using Solribex;
+using Solribex.Presentation.View.UseCase;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 namespace Georeferencing.View
 {
 	[XamlCompilation(XamlCompilationOptions.Compile)]
-	[AddINotifyPropertyChangedInterface]
 	public partial class Root : ContentPage, PresenterBase<RootViewModel, Void, Void>
 	{
 	}

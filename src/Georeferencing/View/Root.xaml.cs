@@ -14,10 +14,9 @@ namespace Georeferencing.View
 {
 	[XamlFilePath("View\\Root.xaml")]
 	[XamlCompilation(XamlCompilationOptions.Compile)]
-	[AddINotifyPropertyChangedInterface]
 	public partial class Root : ContentPage, PresenterBase<RootViewModel, Solribex.Void, Solribex.Void>
 	{
-		private Grid LoadDataTemplate()
+		private Grid LoadOperacaoTemplate()
 		{
 			object paginaRaiz = this.FindByName<object>("RootPage");
 
@@ -113,13 +112,6 @@ namespace Georeferencing.View
 			Grid.SetColumn(painel, coluna);
 			painel.SetBinding(Controles.ContentPresenter.ValueProperty, new Binding("ModeloApresentacao.ControladorDePlantioViewModel.TipoControlador", source: origem));
 			return painel;
-		}
-
-		private object BuscarRecurso(string chave)
-		{
-			if (Resources.TryGetValue(chave, out object recurso))
-				return recurso;
-			return Application.Current.Resources[chave];
 		}
 
 		private static void DefinirColunas(Grid grade, params double[] proporcoes)

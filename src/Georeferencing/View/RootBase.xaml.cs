@@ -6,13 +6,6 @@ namespace Georeferencing.View
 {
     public partial class Root
     {
-        #region Construtor
-
-        public void Dispose()
-        {
-        }
-        #endregion
-
         #region Overriders
         protected override void OnAppearing()
         {

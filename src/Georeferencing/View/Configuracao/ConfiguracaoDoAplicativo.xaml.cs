@@ -1,4 +1,3 @@
-using Solribex.Presentation.View.Components.XamarinForms.Componentes;
 using Solribex.Presentation.View.UseCase;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -1,9 +1,9 @@
 using System.Threading;
 using System.Threading.Tasks;
 using Georeferencing.Core.ViewModel.Configuracao;
-using Verion;
-using Verion.Presentation.View;
-using Verion.Presentation.View.UseCase;
+using Solribex;
+using Solribex.Presentation.View;
+using Solribex.Presentation.View.UseCase;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -6,7 +6,6 @@ using Georeferencing.Core.ViewModel.PopUp;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Solribex.Presentation.View;
-using Solribex.Presentation.View.Layout.XamarinForms.View;
 using Solribex.Presentation.View.UseCase;
 using Void = Solribex.Void;
 

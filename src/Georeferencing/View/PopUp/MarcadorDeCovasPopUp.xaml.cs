@@ -5,7 +5,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using Solribex;
 using Solribex.Presentation.View;
-using Solribex.Presentation.View.Components.XamarinForms.FirstLevelLayout;
 using Solribex.Presentation.View.UseCase;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

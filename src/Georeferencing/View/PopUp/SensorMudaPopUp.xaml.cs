@@ -3,9 +3,9 @@ using Xamarin.Forms.Xaml;
 using Xamarin.Forms;
 using System.Threading.Tasks;
 using System.Threading;
-using Verion.Presentation.View.UseCase;
-using Verion.Presentation.View;
-using Verion;
+using Solribex.Presentation.View.UseCase;
+using Solribex.Presentation.View;
+using Solribex;
 
 namespace Georeferencing.View.PopUp
 {
