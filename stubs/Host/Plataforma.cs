@@ -68,18 +68,23 @@ namespace Host
             return Tela();
         }
 
-        /// <summary>Toca o elemento com esse nome ou texto: uma entrada recebe o foco; outro elemento, o toque dele ou do que o contém.</summary>
+        /// <summary>Toca o elemento com esse nome ou texto: uma entrada recebe o foco; outro elemento, o toque dele ou do que o contém.
+        /// Com um popup aberto, tocar fora dele é tocar o seu fundo.</summary>
         public void Tocar(string alvo)
         {
             NoMainThread();
-            var elemento = Encontrar(alvo, e => e is Entry || Tocavel(e) != null);
-            if (elemento is Entry entrada)
+            var popUp = PopupNavigation.Instance.PopupStack.LastOrDefault();
+            Func<Element, bool> tocavel = e => e is Entry || Tocavel(e) != null;
+            var elemento = popUp == null || Descendentes(popUp).Any(e => tocavel(e) && Nomeado(e, alvo)) ? Encontrar(alvo, tocavel) : null;
+            if (elemento == null)
+                popUp.SendBackgroundClick();
+            else if (elemento is Entry entrada)
                 entrada.Focus();
             else
             {
-                var tocavel = Tocavel(elemento);
-                foreach (var toque in tocavel.GestureRecognizers.OfType<TapGestureRecognizer>().ToList())
-                    toque.SendTapped(tocavel);
+                var view = Tocavel(elemento);
+                foreach (var toque in view.GestureRecognizers.OfType<TapGestureRecognizer>().ToList())
+                    toque.SendTapped(view);
             }
             Processar();
         }
@@ -191,12 +196,14 @@ namespace Host
                 var elementos = Descendentes(pagina).Where(util ?? (e => true)).ToList();
                 var elemento = elementos.FirstOrDefault(e => e.StyleId == alvo)
                     ?? elementos.FirstOrDefault(e => Texto(e) == alvo)
-                    ?? elementos.FirstOrDefault(e => Texto(e)?.StartsWith(alvo) == true);
+                    ?? elementos.FirstOrDefault(e => Nomeado(e, alvo));
                 if (elemento != null)
                     return elemento;
             }
             throw new InvalidOperationException($"Nada na tela se chama \"{alvo}\".");
         }
+
+        private static bool Nomeado(Element elemento, string alvo) => elemento.StyleId == alvo || Texto(elemento)?.StartsWith(alvo) == true;
 
         private static IEnumerable<Element> Descendentes(Element elemento) =>
             new[] { elemento }.Concat(elemento.LogicalChildren.Where(e => !(e is VisualElement v) || v.IsVisible).SelectMany(Descendentes));

@@ -12,8 +12,7 @@ namespace Georeferencing.Tests
         public void PopUp_FechaNoFundoENoSeuVoltar()
         {
             Executar("tap Configuração", "tap frmConfiguracaoSistema");
-            PopupNavigation.Instance.PopupStack.Single().SendBackgroundClick();
-            Plataforma.Processar();
+            Assert.Contains("[Power: desligado]", Executar("tap Power"));
             Assert.Empty(PopupNavigation.Instance.PopupStack);
 
             Executar("tap Marcador", "tap Configuração avançada");
@@ -23,9 +22,9 @@ namespace Georeferencing.Tests
             Assert.Equal(new[] { marcador }, PopupNavigation.Instance.PopupStack);
             Assert.Equal(EstadosDoBotao.EstadoNormal, marcador.ModeloApresentacao.EstadoBtnConfiguracaoAvancada);
 
-            marcador.SendBackgroundClick();
-            Plataforma.Processar();
+            Executar("tap Operação");
             Assert.Empty(PopupNavigation.Instance.PopupStack);
+            Assert.Contains("[frTestarMarcadorDeCovas Testar]", Tela);
         }
     }
 }
