@@ -40,8 +40,6 @@ namespace Solribex.Presentation.View.Layout.XamarinForms.Controls
         {
             var modelo = ItemTemplate is DataTemplateSelector seletor ? seletor.SelectTemplate(Value, this) : ItemTemplate;
             Content = (Xamarin.Forms.View)modelo?.CreateContent();
-            if (Width > 0)
-                Content?.Layout(new Rectangle(0, 0, Width, Height));
         }
     }
 }

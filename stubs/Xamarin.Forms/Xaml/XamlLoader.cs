@@ -169,12 +169,13 @@ namespace Xamarin.Forms.Xaml
 
         private void SetBindable(BindableObject target, BindableProperty property, XElement node, string value, NameScope names, List<object> scopes)
         {
-            if (!IsMarkup(value))
-                target.SetValue(property, ValueConversion.FromString(value, property.ReturnType, s => ResolveTypeName(node, s)));
-            else if (ProvideValue(node, value, names, scopes) is Binding binding)
+            object provided = IsMarkup(value)
+                ? ProvideValue(node, value, names, scopes)
+                : ValueConversion.FromString(value, property.ReturnType, s => ResolveTypeName(node, s));
+            if (provided is Binding binding)
                 target.SetBinding(property, binding);
             else
-                target.SetValue(property, ProvideValue(node, value, names, scopes));
+                target.SetValue(property, provided);
         }
 
         private void SetPropertyElement(object target, XElement node, NameScope names, List<object> scopes)
