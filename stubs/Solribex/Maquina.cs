@@ -19,6 +19,7 @@ namespace Solribex.Maquina.Controlador.TiposControlador.Mensagens
     {
         public Distancia(double metre) => Metre = metre;
         public double Metre { get; }
+        public double Centimetre => Metre * 100;
     }
 
     /// <summary>GPS status: position (degrees), heading (degrees), speed (km/h), precision and satellites.</summary>

@@ -25,13 +25,14 @@ namespace Georeferencing.Tests
 
             Mensagens(4.5, 0.02, 11, 1.5, 42);
             string tela = Tela;
-            Assert.Contains(Seguidas("4.50", "km/h", "0.02", "cm", "11"), tela);
+            Assert.Contains(Seguidas("4.50", "km/h", "2.00", "cm", "11"), tela);
             Assert.Contains(Seguidas("1.50", "º", "2.50", "º", "3.50", "º"), tela);
             Assert.Contains(Seguidas("42.00", "dB"), tela);
+            Assert.NotNull(Imagem("Georeferencing.Imagens.icone_precisao.png").Open);
 
             Mensagens(8, 0.05, 7, -3, 30.5);
             tela = Tela;
-            Assert.Contains(Seguidas("8.00", "km/h", "0.05", "cm", "7"), tela);
+            Assert.Contains(Seguidas("8.00", "km/h", "5.00", "cm", "7"), tela);
             Assert.Contains(Seguidas("-3.00", "º", "-2.00", "º", "-1.00", "º"), tela);
             Assert.Contains(Seguidas("30.50", "dB"), tela);
         }

@@ -70,17 +70,17 @@ namespace Georeferencing.Tests
         {
             var conversor = new EstadoTelaRootColorConverter
             {
-                CorOperacaoTrue = "#010101", CorOperacaoFalse = "#020202",
-                CorConfiguracaoTrue = "#030303", CorConfiguracaoFalse = "#040404",
-                CorNavegacaoTrue = "#050505", CorNavegacaoFalse = "#060606",
+                CorOperacaoTrue = Color.FromHex("#010101"), CorOperacaoFalse = Color.FromHex("#020202"),
+                CorConfiguracaoTrue = Color.FromHex("#030303"), CorConfiguracaoFalse = Color.FromHex("#040404"),
+                CorNavegacaoTrue = Color.FromHex("#050505"), CorNavegacaoFalse = Color.FromHex("#060606"),
             };
 
-            Assert.Equal("#010101", Converter(conversor, EnumTelaRoot.OPERACAO, typeof(Color), EnumTelaRoot.OPERACAO));
-            Assert.Equal("#020202", Converter(conversor, EnumTelaRoot.OPERACAO, typeof(Color), EnumTelaRoot.NAVEGACAO));
-            Assert.Equal("#030303", Converter(conversor, EnumTelaRoot.CONFIGURACAO, typeof(Color), EnumTelaRoot.CONFIGURACAO));
-            Assert.Equal("#040404", Converter(conversor, EnumTelaRoot.CONFIGURACAO, typeof(Color), EnumTelaRoot.OPERACAO));
-            Assert.Equal("#050505", Converter(conversor, EnumTelaRoot.NAVEGACAO, typeof(Color), EnumTelaRoot.NAVEGACAO));
-            Assert.Equal("#060606", Converter(conversor, EnumTelaRoot.NAVEGACAO, typeof(Color), EnumTelaRoot.CONFIGURACAO));
+            Assert.Equal(conversor.CorOperacaoTrue, Converter(conversor, EnumTelaRoot.OPERACAO, typeof(Color), EnumTelaRoot.OPERACAO));
+            Assert.Equal(conversor.CorNavegacaoFalse, Converter(conversor, EnumTelaRoot.OPERACAO, typeof(Color), EnumTelaRoot.NAVEGACAO));
+            Assert.Equal(conversor.CorConfiguracaoTrue, Converter(conversor, EnumTelaRoot.CONFIGURACAO, typeof(Color), EnumTelaRoot.CONFIGURACAO));
+            Assert.Equal(conversor.CorOperacaoFalse, Converter(conversor, EnumTelaRoot.CONFIGURACAO, typeof(Color), EnumTelaRoot.OPERACAO));
+            Assert.Equal(conversor.CorNavegacaoTrue, Converter(conversor, EnumTelaRoot.NAVEGACAO, typeof(Color), EnumTelaRoot.NAVEGACAO));
+            Assert.Equal(conversor.CorConfiguracaoFalse, Converter(conversor, EnumTelaRoot.NAVEGACAO, typeof(Color), EnumTelaRoot.CONFIGURACAO));
             Assert.IsNotType<string>(Converter(conversor, EnumTelaRoot.OPERACAO, typeof(Color), "OPERACAO"));
         }
 

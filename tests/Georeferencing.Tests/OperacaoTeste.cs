@@ -16,6 +16,8 @@ namespace Georeferencing.Tests
             Assert.Contains(Seguidas("0.00", "ha", "0.00", "ha/h"), tela);
             Assert.Contains(Seguidas("Distância entre covas", "2.00", "m", "0.00", "m", "Total de covas", "0", "Covas/ha", "0.00"), tela);
             Assert.Contains(Seguidas("Marcação de covas", "[Marcar manual]", "[DoseTeorica]", "[Power: desligado]"), tela);
+            Assert.NotNull(Imagem("Georeferencing.Imagens.icone_velocidade_verde.png").Open);
+            Assert.NotNull(Imagem("Georeferencing.Imagens.img_planta.png").Open);
             Gps(-22, -47, 7.5);
             Assert.Contains(Seguidas("7.50", "km/h"), Tela);
         }

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using Georeferencing.Core.ViewModel;
 using Georeferencing.View;
 using Host;
@@ -41,6 +43,13 @@ namespace Georeferencing.Tests
 
         protected void Gps(double latitude, double longitude, double velocidade = 0, double rumo = 0) =>
             Controlador.ReceberMensagem(new StatusSensorPosicao { Latitude = latitude, Longitude = longitude, Velocidade = velocidade, Heading = rumo });
+
+        /// <summary>A imagem da Root com essa fonte.</summary>
+        protected ImageSource Imagem(string nome)
+        {
+            IEnumerable<Element> Descendentes(Element e) => e.LogicalChildren.SelectMany(Descendentes).Prepend(e);
+            return Descendentes(Root).OfType<Image>().Select(i => i.Source).First(s => s?.Name == nome);
+        }
 
         protected static Rectangle PosicaoNaTela(VisualElement elemento)
         {

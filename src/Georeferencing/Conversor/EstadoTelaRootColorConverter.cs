@@ -7,25 +7,25 @@ namespace Georeferencing.Conversor
 {
     public class EstadoTelaRootColorConverter : IValueConverter
     {
-        private string corOperacaoTrue = string.Empty;
-        private string corConfiguracaoTrue = string.Empty;
-        private string corNavegacaoTrue = string.Empty;
-        private string corOperacaoFalse = string.Empty;
-        private string corConfiguracaoFalse = string.Empty;
-        private string corNavegacaoFalse = string.Empty;
+        private Color corOperacaoTrue;
+        private Color corConfiguracaoTrue;
+        private Color corNavegacaoTrue;
+        private Color corOperacaoFalse;
+        private Color corConfiguracaoFalse;
+        private Color corNavegacaoFalse;
 
-        public string CorOperacaoTrue { get => corOperacaoTrue; set => corOperacaoTrue = value; }
-        public string CorConfiguracaoTrue { get => corConfiguracaoTrue; set => corConfiguracaoTrue = value; }
-        public string CorNavegacaoTrue { get => corNavegacaoTrue; set => corNavegacaoTrue = value; }
-        public string CorOperacaoFalse { get => corOperacaoFalse; set => corOperacaoFalse = value; }
-        public string CorConfiguracaoFalse { get => corConfiguracaoFalse; set => corConfiguracaoFalse = value; }
-        public string CorNavegacaoFalse { get => corNavegacaoFalse; set => corNavegacaoFalse = value; }
+        public Color CorOperacaoTrue { get => corOperacaoTrue; set => corOperacaoTrue = value; }
+        public Color CorConfiguracaoTrue { get => corConfiguracaoTrue; set => corConfiguracaoTrue = value; }
+        public Color CorNavegacaoTrue { get => corNavegacaoTrue; set => corNavegacaoTrue = value; }
+        public Color CorOperacaoFalse { get => corOperacaoFalse; set => corOperacaoFalse = value; }
+        public Color CorConfiguracaoFalse { get => corConfiguracaoFalse; set => corConfiguracaoFalse = value; }
+        public Color CorNavegacaoFalse { get => corNavegacaoFalse; set => corNavegacaoFalse = value; }
 
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
             if (targetType == typeof(Color) && value is EnumTelaRoot enumTelaRoot && parameter is EnumTelaRoot parameterEnumTelaRoot)
             {
-                switch (enumTelaRoot)
+                switch (parameterEnumTelaRoot)
                 {
                     case EnumTelaRoot.OPERACAO:
                         return (enumTelaRoot == parameterEnumTelaRoot) ? corOperacaoTrue : corOperacaoFalse;

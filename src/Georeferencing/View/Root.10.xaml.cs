@@ -6,8 +6,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Georeferencing.View
 {
-    [XamlFilePath("View\\Root.xaml")]
-	[XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class Root : PresenterBase<RootViewModel, Void, Void>
     {
 	}

@@ -11,7 +11,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Georeferencing.View
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class Root : ContentPage, PresenterBase<RootViewModel, VM, VM>
     {
 

@@ -6,7 +6,6 @@ using Georeferencing.Core.ViewModel;
 
 namespace Georeferencing.View
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class Root : ContentPage, PresenterBase<RootViewModel, Void, Void>
     {
     }

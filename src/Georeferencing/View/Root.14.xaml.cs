@@ -11,7 +11,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Georeferencing.View
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class Root : ContentPage, Solribex.Presentation.View.UseCase.PresenterBase<RootViewModel, Solribex.Void, Solribex.Void>
     {
         private sealed partial class f

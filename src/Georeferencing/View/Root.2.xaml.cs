@@ -18,7 +18,6 @@ using ContentPresenter = Solribex.Presentation.View.Layout.XamarinForms.Controls
 
 namespace Georeferencing.View
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class Root : ContentPage, PresenterBase<RootViewModel, global::Solribex.Void, global::Solribex.Void>
     {
         public void SetPresenter(Presenter<global::Solribex.Void, global::Solribex.Void> presenter)
@@ -56,7 +55,7 @@ namespace Georeferencing.View
 
             var gradeDeclinacao = new Grid { ColumnDefinitions = Colunas(0.188, 0.178, 0.300, 0.178, 0.156) };
             gradeDeclinacao.Children.Add(CriarImagem("Georeferencing.Imagens.icone_precisao.png"), 0, 0);
-            gradeDeclinacao.Children.Add(CriarRotuloValor("ModeloApresentacao.ControladorDePlantioViewModel.StatusSensorPosicao.DecMagnetica.Metre", "{0:N2}", "Fonte24Bold"), 2, 0);
+            gradeDeclinacao.Children.Add(CriarRotuloValor("ModeloApresentacao.ControladorDePlantioViewModel.StatusSensorPosicao.DecMagnetica.Centimetre", "{0:N2}", "Fonte24Bold"), 2, 0);
             gradeDeclinacao.Children.Add(CriarRotulo("cm", "Fonte18VerticalCenter"), 4, 0);
 
             var imagemSatelite = CriarImagem("Georeferencing.Imagens.icone_satelite.png");
@@ -183,7 +182,7 @@ namespace Georeferencing.View
 
         private static ImageSolribex CriarImagem(string arquivo)
         {
-            return new ImageSolribex { Source = arquivo };
+            return new ImageSolribex { Source = ImageSource.FromResource(arquivo) };
         }
 
         private static ProportionalLabel CriarRotulo(string texto, params string[] classes)

@@ -13,7 +13,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Georeferencing.View
 {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class Root : ContentPage, PresenterBase<RootViewModel, Void, Void>
 	{
 		#region Propriedades

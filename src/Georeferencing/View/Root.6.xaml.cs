@@ -14,7 +14,6 @@ using Solribex.Presentation.View.Layout.XamarinForms.Controls;
 
 namespace Georeferencing.View
 {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class Root  : ContentPage, PresenterBase<Georeferencing.Core.ViewModel.RootViewModel, Solribex.Void, Solribex.Void>
     {
 
@@ -144,7 +143,7 @@ namespace Georeferencing.View
         {
             var imagem = new ImageSolribex
             {
-                Source = ImageSource.FromFile(arquivo)
+                Source = ImageSource.FromResource(arquivo)
             };
             Posicionar(imagem, linha, coluna);
             return imagem;

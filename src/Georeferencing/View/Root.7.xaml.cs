@@ -14,7 +14,6 @@ using Void = Solribex.Void;
 
 namespace Georeferencing.View
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     [AddINotifyPropertyChangedInterface]
     public partial class Root : ContentPage,
         PresenterBase<RootViewModel, Void, Void>,

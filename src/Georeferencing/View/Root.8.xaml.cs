@@ -8,8 +8,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Georeferencing.View
 {
-    [XamlFilePath("View\\Root.xaml")]
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class Root : ContentPage, PresenterBase<RootViewModel, Void, Void>, PresenterHandle
     {
     }

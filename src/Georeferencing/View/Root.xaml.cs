@@ -85,7 +85,7 @@ namespace Georeferencing.View
 			Grid.SetColumn(indicador, coluna);
 			DefinirColunas(indicador, colunas);
 
-			var icone = new Controles.ImageSolribex { Source = imagem };
+			var icone = new Controles.ImageSolribex { Source = ImageSource.FromResource(imagem) };
 			Grid.SetColumn(icone, 0);
 			indicador.Children.Add(icone);
 
