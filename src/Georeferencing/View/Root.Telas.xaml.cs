@@ -31,7 +31,7 @@ namespace Georeferencing.View
 		{
 			((ControladorDePlantioTemplateSelector)Resources["SelectorOperacaoDistanciaEntreCovas"]).MarcadorDeCovas = new DataTemplate(LoadResumoCovasTemplate);
 			((ControladorDePlantioTemplateSelector)Resources["SelectorOperacaoMarcacao"]).SensorDeMudas = LoadMarcacaoDeMudasTemplate();
-			((ControladorDePlantioTemplateSelector)Resources["SelectorConfiguracao"]).MarcadorDeCovas = new DataTemplate(new f(this).LoadDataTemplate);
+			((ControladorDePlantioTemplateSelector)Resources["SelectorConfiguracao"]).MarcadorDeCovas = new DataTemplate(new TemplateConfiguracaoMarcador(this).LoadDataTemplate);
 			prpTela.ItemTemplate = new DataTemplate(CriarTela);
 		}
 

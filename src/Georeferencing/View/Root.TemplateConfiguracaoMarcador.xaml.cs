@@ -13,11 +13,11 @@ namespace Georeferencing.View
 {
     public partial class Root : ContentPage, Solribex.Presentation.View.UseCase.PresenterBase<RootViewModel, Solribex.Void, Solribex.Void>
     {
-        private sealed partial class f
+        private sealed partial class TemplateConfiguracaoMarcador
         {
             private readonly Root root;
 
-            public f(Root root)
+            public TemplateConfiguracaoMarcador(Root root)
             {
                 this.root = root;
             }
