@@ -5,13 +5,13 @@ using PropertyChanged;
 using Solribex.AplicationServices;
 using Solribex.Presentation.View;
 using Solribex.Presentation.View.UseCase;
-using VM = Solribex.Void;
+using Void = Solribex.Void;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 namespace Georeferencing.View
 {
-    public partial class Root : ContentPage, PresenterBase<RootViewModel, VM, VM>
+    public partial class Root : ContentPage, PresenterBase<RootViewModel, Void, Void>
     {
 
         #region Propriedades
