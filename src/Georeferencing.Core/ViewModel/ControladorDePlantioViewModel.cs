@@ -69,7 +69,7 @@ namespace Georeferencing.Core.ViewModel
         public SensorDeMudas SensorDeMudasClone { get; private set; }
 
         public ConfiguracaoDoControlador Configuracao(EnumTipoControlador tipo) =>
-            tipo == EnumTipoControlador.SensorDeMudas ? SensorDeMudasClone : (ConfiguracaoDoControlador)MarcadorDeCovasClone;
+            tipo == EnumTipoControlador.SensorDeMudas ? SensorDeMudasClone : MarcadorDeCovasClone;
 
         /// <summary>Aplica os clones ao controlador.</summary>
         public void Confirmar()

@@ -21,7 +21,7 @@ namespace Georeferencing.View.PopUp
         }
 
         public Task<Void> RunAsync(Void input, PresentationExecutionContext context, CancellationToken cancellationToken = default)
-            => ((PresentationModelBase<Void, Void>)ModeloApresentacao).RunAsync(input, context, cancellationToken);
+            => ModeloApresentacao.RunAsync(input, context, cancellationToken);
 
         string PresenterHandle.Title => base.Title;
 
