@@ -1,13 +1,13 @@
 using Georeferencing.Core;
 using Georeferencing.Core.Servico;
-using Verion;
-using Verion.Buiders;
-using Verion.Maquina.Controlador;
-using Verion.Obs;
-using Verion.Presentation.Controller;
-using Verion.Presentation.Controller.Diff;
-using Verion.Presentation.Controller.Scheduler;
-using Verion.Presentation.Controller.ThreadPool;
+using Solribex;
+using Solribex.Buiders;
+using Solribex.Maquina.Controlador;
+using Solribex.Obs;
+using Solribex.Presentation.Controller;
+using Solribex.Presentation.Controller.Diff;
+using Solribex.Presentation.Controller.Scheduler;
+using Solribex.Presentation.Controller.ThreadPool;
 
 namespace Georeferencing.View
 {

@@ -1,24 +1,24 @@
 using Georeferencing.Core;
 using Georeferencing.Core.Servico;
-using Verion;
-using Verion.Maquina.Controlador;
-using Verion.Maquina.Controlador.Cache.Processamento;
-using Verion.Maquina.Controlador.Excessao;
-using Verion.Maquina.Controlador.TiposControlador;
-using Verion.Maquina.Controlador.TiposControlador.Mensagens;
-using Verion.Maquina.Controlador.TiposControlador.Mensagens.Gerentes;
-using Verion.Presentation.Controller;
-using Verion.Presentation.Controller.Cache;
-using Verion.Presentation.Controller.Diff;
-using Verion.Presentation.Controller.Negotiation;
-using Verion.Presentation.Controller.Scheduler;
-using Verion.Presentation.Controller.ThreadPool;
-using Verion.Presentation.View.Enviroment;
-using Verion.Protocolo;
+using Solribex;
+using Solribex.Maquina.Controlador;
+using Solribex.Maquina.Controlador.Cache.Processamento;
+using Solribex.Maquina.Controlador.Excessao;
+using Solribex.Maquina.Controlador.TiposControlador;
+using Solribex.Maquina.Controlador.TiposControlador.Mensagens;
+using Solribex.Maquina.Controlador.TiposControlador.Mensagens.Gerentes;
+using Solribex.Presentation.Controller;
+using Solribex.Presentation.Controller.Cache;
+using Solribex.Presentation.Controller.Diff;
+using Solribex.Presentation.Controller.Negotiation;
+using Solribex.Presentation.Controller.Scheduler;
+using Solribex.Presentation.Controller.ThreadPool;
+using Solribex.Presentation.View.Enviroment;
+using Solribex.Protocolo;
 
 namespace Georeferencing.View
 {
-    class InicializadorXamarin : Verion.Presentation.Main.Inicializador
+    class InicializadorXamarin : Solribex.Presentation.Main.Inicializador
     {
         public InicializadorXamarin() : base(
             scheduler: new InicializadorXamarinSchedulerAndroid()

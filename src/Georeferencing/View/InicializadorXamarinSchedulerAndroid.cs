@@ -1,6 +1,6 @@
 using System.Collections.Generic;
-using Verion.Presentation.Controller.Scheduler;
-using Verion.Presentation.Main;
+using Solribex.Presentation.Controller.Scheduler;
+using Solribex.Presentation.Main;
 
 namespace Georeferencing.View
 {

@@ -24,19 +24,19 @@ using Georeferencing.Core.ViewModel;
 
 using PropertyChanged;
 
-using Verion.Maquina.Controlador.TiposControlador.Mensagens;
-using Verion.Presentation.View;
-using Verion.Presentation.View.Layout.XamarinForms;
-using Verion.Presentation.View.Layout.XamarinForms.Controls;
-using Verion.Presentation.View.Layout.XamarinForms.Rendering;
-using Verion.Presentation.View.UseCase;
-using Verion.Presentation.App;
+using Solribex.Maquina.Controlador.TiposControlador.Mensagens;
+using Solribex.Presentation.View;
+using Solribex.Presentation.View.Layout.XamarinForms;
+using Solribex.Presentation.View.Layout.XamarinForms.Controls;
+using Solribex.Presentation.View.Layout.XamarinForms.Rendering;
+using Solribex.Presentation.View.UseCase;
+using Solribex.Presentation.App;
 
 namespace Georeferencing.View
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
     [AddINotifyPropertyChangedInterface]
-    public partial class Root : ContentPage, PresenterBase<RootViewModel, Verion.Void, Verion.Void>
+    public partial class Root : ContentPage, PresenterBase<RootViewModel, Solribex.Void, Solribex.Void>
     {
         public Root()
         {

@@ -1,16 +1,16 @@
 using Georeferencing.Core.ViewModel;
 using PropertyChanged;
-using Verion;
-using Verion.Maquina.Controlador.TiposControlador.Mensagens;
-using Verion.Maquina.Controlador.TiposControlador.Mensagens.Eventos;
-using Verion.Presentation.Controller.ThreadPool;
-using Verion.Presentation.View;
-using Verion.Presentation.View.Layout;
-using Verion.Presentation.View.Layout.XamarinForms;
-using Verion.Presentation.View.Layout.XamarinForms.RectangleDraw;
-using Verion.Presentation.View.Renderer;
-using Verion.Presentation.View.UseCase;
-using Verion.Presentation.View.UseCase.World;
+using Solribex;
+using Solribex.Maquina.Controlador.TiposControlador.Mensagens;
+using Solribex.Maquina.Controlador.TiposControlador.Mensagens.Eventos;
+using Solribex.Presentation.Controller.ThreadPool;
+using Solribex.Presentation.View;
+using Solribex.Presentation.View.Layout;
+using Solribex.Presentation.View.Layout.XamarinForms;
+using Solribex.Presentation.View.Layout.XamarinForms.RectangleDraw;
+using Solribex.Presentation.View.Renderer;
+using Solribex.Presentation.View.UseCase;
+using Solribex.Presentation.View.UseCase.World;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
